@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BlackTextMesh : MonoBehaviour 
+{	
+	// Use this for initialization
+	void Start () 
+	{
+		renderer.material.color = Color.black;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GUI_01_BtnInfo : GUI_Btn {
+	void OnClick() {
+		GUIRoot.Instance.SetGUIState("info");
+	}
+}
