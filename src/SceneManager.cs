@@ -64,7 +64,7 @@ public class SceneManager : MonoBehaviour
     if ( currentTestMode == GameManager.LevelTestModes.LevelTestNoGui )
       Application.LoadLevelAdditive( "Main" );
 
-    if ( currentTestMode == GameManager.LevelTestModes.RealGameSetup )
+    if ( currentTestMode == GameManager.LevelTestModes.StartFullGame )
     {
       GameManager.LoadedFromLevel = false;
       Application.LoadLevel( "Main" );
