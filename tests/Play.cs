@@ -1,0 +1,28 @@
+// Shared by the tests: starts the game through the example host, as the README's start does, and
+// plays host commands. Engine state is global, so the tests run one at a time.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
+
+public abstract class Play
+{
+  protected static void Start( params string[] options ) { Game.Start( options ); }
+
+  protected static void Do( params string[] commands )
+  {
+    foreach ( string command in commands ) Game.Do( command );
+  }
+
+  protected static bool Logged( string line ) { return Host.Log.Contains( line ); }
+
+  protected static GameObject Find( string name ) { return Host.Find( name ); }
+
+  protected static T Get<T>( string name ) where T : Component { return Host.Find( name ).GetComponent<T>(); }
+
+  protected static string[] ActivePanels()
+  {
+    return Host.Children( GameObject.Find( "GUIRoot" ) ).Where( g => g.activeSelf ).Select( g => g.name ).ToArray();
+  }
+}
