@@ -21,6 +21,14 @@ public abstract class Play
 
   protected static T Get<T>( string name ) where T : Component { return Host.Find( name ).GetComponent<T>(); }
 
+  // The descendant named child of the object named parent.
+  protected static GameObject Child( string parent, string child )
+  {
+    GameObject[] level = Host.Children( Host.Find( parent ) );
+    while ( level.Length > 0 && !level.Any( g => g.name == child ) ) level = level.SelectMany( Host.Children ).ToArray();
+    return level.FirstOrDefault( g => g.name == child );
+  }
+
   protected static string[] ActivePanels()
   {
     return Host.Children( GameObject.Find( "GUIRoot" ) ).Where( g => g.activeSelf ).Select( g => g.name ).ToArray();

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's animation, particle, rendering, audio and GUI types: they keep the
-// state set on them and do nothing else, except AudioSource.Play, which prints "sound: CLIP", and a
-// clip that stops playing once its length has passed.
+// state set on them and do nothing else, except AudioSource.Play, which prints "sound: CLIP" when the
+// source's volume is above zero, and a clip that stops playing once its length has passed.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -115,7 +115,7 @@ namespace UnityEngine
       if ( !paused ) offset = 0;
       paused = false;
       since = Time.realtimeSinceStartup;
-      Engine.Print( "sound: " + clip.name );
+      if ( volume > 0 ) Engine.Print( "sound: " + clip.name );
     }
     public void Pause()
     {
