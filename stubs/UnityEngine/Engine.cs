@@ -352,7 +352,7 @@ namespace UnityEngine
       return load.operation;
     }
 
-    internal static void LoadScenes()
+    internal static void LoadScenes( bool boot = false )
     {
       List<Load> now = loads;
       loads = new List<Load>();
@@ -376,7 +376,7 @@ namespace UnityEngine
         foreach ( GameObject go in created )
           if ( go.activeInHierarchy ) foreach ( Component c in go.components.ToList() ) Awake( c );
         load.operation.isDone = true;
-        if ( !load.additive )
+        if ( !load.additive && !boot )
         {
           int index = scenes.Keys.ToList().IndexOf( load.scene );
           foreach ( MonoBehaviour b in Behaviours() ) if ( Live( b ) ) Call( b, "OnLevelWasLoaded", index, true );

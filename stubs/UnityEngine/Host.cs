@@ -68,10 +68,11 @@ namespace UnityEngine
       finally { Engine.makingAsset = false; }
     }
 
+    // Loads the first scene, as the player does at start: no OnLevelWasLoaded for it.
     public static void Boot( string scene )
     {
       Application.LoadLevel( scene );
-      Engine.LoadScenes();
+      Engine.LoadScenes( true );
     }
 
     public static void Frames( int count )
