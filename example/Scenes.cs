@@ -26,7 +26,7 @@ public static class Scenes
   // The level scene's test mode, an inspector value of LevelMain (the example's --mode option).
   public static GameManager.LevelTestModes LevelTestMode;
 
-  static GameObject targetFX;
+  static GameObject effect, ball, packageA, packageB;
 
   public static void Register()
   {
@@ -36,7 +36,10 @@ public static class Scenes
     foreach ( string level in LevelOrder ) Host.Scene( level, LevelScene );
     Host.Resource( "7_Button IOS", Host.Asset( () => Button<GUI_01_OpenIOS>( "7_Button IOS", null ) ) );
     Host.Resource( "8_Button Android", Host.Asset( () => Button<GUI_01_OpenAndroid>( "8_Button Android", null ) ) );
-    targetFX = Host.Asset( () => Effect( "targetFX" ) );
+    effect = Host.Asset( () => Effect( "effect" ) );
+    ball = Host.Asset( () => { GameObject go = Node( "ball" ); go.AddComponent<Rigidbody>(); return go; } );
+    packageA = Host.Asset( () => Node( "packageA" ) );
+    packageB = Host.Asset( () => Node( "packageB" ) );
   }
 
   static GameObject Node( string name, GameObject parent = null, float x = 0, float y = 0, float z = 0 )
@@ -218,10 +221,18 @@ public static class Scenes
     Node( "camTarget", env, 0, 1, -6 );
     GameObject capsule = Node( "camColldier", Node( "camColliderHelper", env ) );
     capsule.AddComponent<CapsuleCollider>().isTrigger = true;
+    _c_ColliderHelper seeThrough = capsule.AddComponent<_c_ColliderHelper>();
+    seeThrough.transMat = new Material { name = "transparent" };
+    seeThrough.normalMat = new Material { name = "normal" };
     Node( "camDrop", env );
     Node( "targetDrop", env );
     Node( "targetArrowRoot", env );
-    Node( "_skyBox", env );
+    GameObject sky = Node( "_skyBox", env );
+    sky.AddComponent<MeshRenderer>();
+    _g_SkyboxSwitch skybox = sky.AddComponent<_g_SkyboxSwitch>();
+    skybox.skybox = new Texture2D { name = "sunset" };
+    skybox.skyboxOriginal = new Texture2D { name = "day" };
+    Node( "_skyBoxNew", sky ).AddComponent<MeshRenderer>().enabled = false;
     GameObject aim = Node( "aimHelper", env, 0, 1, 0 );
     Node( "aimTarget", aim, 0, 0, 6 );
     Node( "aimPosition", aim, 0, 4, -8 );
@@ -249,6 +260,9 @@ public static class Scenes
     player.AddComponent<BoxCollider>();
     player.AddComponent<_g_PlayerController>();
     Node( "iceCubeProxy", player );
+    GameObject sounds = Trigger( "bumpSound", player, 0, 0, 0 );
+    sounds.AddComponent<_s_BumpSound>();
+    sounds.AddComponent<_s_MoveSound>();
     Node( "steamPlayer", player ).AddComponent<ParticleSystem>();
     Node( "steamOut", player ).AddComponent<ParticleSystem>();
     Node( "_spawnPointGizmo", main, 0, 1, 0 );
@@ -258,10 +272,170 @@ public static class Scenes
     trigger.tag = "Player";
     trigger.InternalEvent = "target";
     trigger.SoundEvent = "win";
-    target.AddComponent<_g_Target>().particleFX = targetFX;
+    target.AddComponent<_g_Target>().particleFX = effect;
     Node( "_targetcamGizmo", main, 0, 6, -18 ).transform.LookAt( target.transform.position );
 
     Trigger( "outOfBounds", main, 0, -10, 0 ).AddComponent<_g_OutOfBounds>();
     Trigger( "heat", main, 6, 1, -10 ).AddComponent<_g_TriggerHeat>();
+    LevelObjects( main );
+    Scenery( main );
+  }
+
+  static GameObject Animated( GameObject go, string clip )
+  {
+    Animation animation = go.AddComponent<Animation>();
+    animation.clip = new AnimationClip( clip, 2 );
+    animation.AddClip( animation.clip, clip );
+    return go;
+  }
+
+  static GameObject Solid( string name, GameObject parent, float x, float y, float z )
+  {
+    GameObject go = Node( name, parent, x, y, z );
+    go.AddComponent<BoxCollider>();
+    return go;
+  }
+
+  static void Bonus( string name, GameObject parent, float x, string scoreEvent )
+  {
+    GameObject bonus = Trigger( name, parent, x, 1, -8 );
+    _g_Trigger trigger = bonus.AddComponent<_g_Trigger>();
+    trigger.tag = "Player";
+    trigger.ScoreEvent = trigger.SoundEvent = scoreEvent;
+    trigger.InternalEvent = "hit";
+    bonus.AddComponent<_g_Bonus>().particleFXType = effect;
+  }
+
+  // One object for each level script, so each can be reached with the host's commands.
+  static void LevelObjects( GameObject main )
+  {
+    Node( "_Level", main );
+    Node( "particles", main ).AddComponent<_g_ParticleReferencer>().speedPadParticle = effect;
+    Bonus( "bonus1", main, -2, "bonus1" );
+    Bonus( "bonus4", main, 2, "bonus4" );
+
+    GameObject bonusTarget = Trigger( "bonusTarget", main, -6, 1, -20 );
+    _g_Trigger cubeTrigger = bonusTarget.AddComponent<_g_Trigger>();
+    cubeTrigger.tag = "BonusCube";
+    cubeTrigger.ScoreEvent = cubeTrigger.SoundEvent = "bonusCube";
+    cubeTrigger.InternalEvent = "hit";
+    _g_TargetBonusCube cubeTarget = bonusTarget.AddComponent<_g_TargetBonusCube>();
+    cubeTarget.particleFX = cubeTarget.particleFXType = effect;
+    GameObject bonusCube = Solid( "bonusCube", main, -6, 1, -12 );
+    bonusCube.tag = "BonusCube";
+    bonusCube.AddComponent<Rigidbody>();
+    bonusCube.AddComponent<_g_BonusCube>();
+
+    GameObject checkpoint = Trigger( "checkpoint", main, 0, 1, -15 );
+    checkpoint.AddComponent<_g_TriggerCheckpoint>();
+    Node( "_CheckPointSpawnGizmo", checkpoint, 0, 1, 0 );
+    Trigger( "coffee", main, -3, 1, -5 ).AddComponent<_g_TriggerCoffee>();
+    Trigger( "honey", main, 3, 1, -5 ).AddComponent<_g_TriggerHoney>();
+    Solid( "honeyPool", main, 3, 0, -6 ).AddComponent<_g_CollisionHoney>();
+    Trigger( "water", main, -3, 0, -12 ).AddComponent<_g_Swimmer>();
+    GameObject pad = Trigger( "speedPad", main, 0, 0.5f, -4 );
+    pad.AddComponent<_g_TriggerSpeedPads>();
+    Node( "ForceVector", pad ).transform.eulerAngles = new Vector3( -90, 0, 0 );
+    Trigger( "keepMoving", main, 0, 1, -22 ).AddComponent<_g_TriggerKeepMoving>();
+    Solid( "keepMovingFloor", main, 0, 0, -22 ).AddComponent<_g_KeepMoving>();
+    GameObject lookTo = Trigger( "lookTo", main, 0, 1, -18 );
+    lookTo.AddComponent<_g_TriggerCameraLookTo>();
+    Node( "_CameraLookTo", lookTo ).transform.eulerAngles = new Vector3( 0, 300, 0 );
+    Trigger( "tutorial", main, 0, 1, -2 ).AddComponent<_g_TutorialTrigger>();
+
+    GameObject bullseye = Solid( "bullseye", main, 8, 1, -25 );
+    Animated( bullseye, "bullseyeHit" );
+    _g_BullseyeTrigger spawner = bullseye.AddComponent<_g_BullseyeTrigger>();
+    spawner.spawnPosition = Node( "bullseyeSpawn", main, 8, 5, -25 );
+    spawner.objectToSpawn = ball;
+    spawner.particleFX = effect;
+    GameObject door = Node( "door", main, 10, 1, -25 );
+    Animated( door, "doorIdle" );
+    GameObject bullseyeAnimation = Solid( "bullseyeAnimation", main, 10, 1, -26 );
+    Animated( bullseyeAnimation, "bullseyeHit" );
+    _g_BullseyeAnimationTrigger animationTrigger = bullseyeAnimation.AddComponent<_g_BullseyeAnimationTrigger>();
+    animationTrigger.aniGameObject = door;
+    animationTrigger.aniClip = new AnimationClip( "doorOpen", 1 );
+    animationTrigger.mode = WrapMode.Once;
+    animationTrigger.particleFX = effect;
+    GameObject toggle = Solid( "bullseyeToggle", main, 12, 1, -26 );
+    toggle.AddComponent<_g_BullseyeToggleTrigger>().gameobject = Node( "gate", main, 12, 1, -25 );
+
+    GameObject robot = Node( "!!Robot", main, -10, 0, -30 );
+    Animated( robot, "robotFall" );
+    robot.AddComponent<_g_RobotFallEvent>();
+    GameObject head = Node( "Head", robot, 0, 6, 0 );
+    Animated( head, "headDrop" );
+    head.AddComponent<_g_HeadDrop>();
+    Solid( "robotHead", head, 0, 0, 0 ).AddComponent<_g_RobotHeadHit>();
+    foreach ( string side in new[] { "left", "right" } )
+    {
+      GameObject arm = Node( "armRoot_" + side, robot, side == "left" ? -2 : 2, 4, 0 );
+      arm.AddComponent<Rigidbody>().isKinematic = true;
+      Animated( arm, "armSwing" );
+      GameObject hand = Solid( "arm_" + side, arm, 0, -2, 0 );
+      hand.AddComponent<Rigidbody>().isKinematic = true;
+      hand.AddComponent<_g_DropWhenHit>().myRoot = arm;
+    }
+    GameObject plate = Solid( "plate", robot, 0, 3, 1 );
+    plate.AddComponent<Rigidbody>().isKinematic = true;
+    plate.AddComponent<_g_DropPlateWhenHit>();
+    GameObject body = Solid( "robotBody", robot, 0, 2, 0 );
+    body.AddComponent<Rigidbody>();
+    body.AddComponent<_g_RobotFallsFlat>();
+
+    foreach ( string name in new[] { "cup_01", "table_01" } )
+    {
+      GameObject registered = Solid( name, main, -1, 0.5f, -3 );
+      registered.AddComponent<MeshRenderer>();
+      registered.AddComponent<_g_RegisterGO>();
+    }
+  }
+
+  // The scenery scripts.
+  static void Scenery( GameObject main )
+  {
+    GameObject player = main.transform.FindChild( "__player" ).gameObject;
+    WaypointPackageSpawner path = Node( "spawner", main ).AddComponent<WaypointPackageSpawner>();
+    path.wayPoints = new[] { Node( "wp0", main, 20, 0, 0 ), Node( "wp1", main, 20, 0, -20 ), Node( "wp2", main, 40, 0, -20 ) };
+    path.packageModels = new[] { packageA, packageB };
+    path.numPackagesOneWay = 4;
+    path.packetSpeed = 0.2f;
+    Animated( Node( "birds", main ), "Take 001" ).AddComponent<Birds>();
+    Animated( Node( "palm", main ), "palmLeaves" ).AddComponent<_g_PalmRotate>();
+    Animated( Node( "ringAnimation", main ), "ringAnimation01Reverse" ).AddComponent<_g_ringAniOffset>().offset = 0.5f;
+    _h_AnimationSpeed_n_Offset flag = Animated( Node( "flag", main ), "flagWave" ).AddComponent<_h_AnimationSpeed_n_Offset>();
+    flag.StartPercentage = 0.5f;
+    flag.Speed = 2;
+    Node( "fan", main ).AddComponent<_g_Turner>().turnVelocity = new Vector3( 0, 90, 0 );
+    Node( "follower", main, 0, 10, 10 ).AddComponent<Follow>().target = player;
+    Node( "followerSpecial", main, 0, 10, 10 ).AddComponent<FollowSpecial>().target = player;
+    Node( "mover", main ).AddComponent<Mover>();
+    Node( "dayOnly", main ).AddComponent<_h_HideForLevel>();
+    Node( "sunsetProvider", main ).AddComponent<_h_SunsetMaterialProvider>()._sunsetMaterial = new Material { name = "sunset" };
+    GameObject house = Node( "sunsetHouse", main );
+    house.AddComponent<MeshRenderer>();
+    house.AddComponent<_h_SunsetMaterial>();
+    Node( "lowQuality", main ).AddComponent<_h_LowQTurnOff>();
+    Node( "disableOnRun", main ).AddComponent<_h_DisableOnrun>();
+    Node( "activeFalse", main ).AddComponent<_h_ACTIVEFALSE>();
+    GameObject hidden = Node( "hiddenRenderer", main );
+    hidden.AddComponent<MeshRenderer>();
+    hidden.AddComponent<_h_TurnOffRendererOnStart>();
+    Node( "webHide", main ).AddComponent<WebHide>();
+    Node( "mobileHide", main ).AddComponent<MobileHide>();
+    Node( "destroyHelper", main ).AddComponent<Destroy>();
+    GameObject glass = Node( "glass", main );
+    glass.AddComponent<MeshRenderer>();
+    glass.AddComponent<SetRenderQueue>();
+    GameObject sign = Node( "sign", main );
+    sign.AddComponent<TextMesh>();
+    sign.AddComponent<MeshRenderer>();
+    sign.AddComponent<BlackTextMesh>();
+    Node( "forceField", main ).AddComponent<_m_AnimateForceFields>().forceField = new Material { name = "forceField" };
+    GameObject debug = Node( "debugResult", main );
+    debug.AddComponent<TextMesh>();
+    debug.AddComponent<MeshRenderer>().enabled = false;
+    debug.AddComponent<_h_DebugResult>();
   }
 }

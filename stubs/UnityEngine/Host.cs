@@ -109,17 +109,15 @@ namespace UnityEngine
       return new Vector3( ( p.x / ( p.z * t * aspect ) + 1 ) / 2 * Screen.width, ( p.y / ( p.z * t ) + 1 ) / 2 * Screen.height, p.z );
     }
 
-    // A contact between mover's collider and other's: each side gets OnTrigger* (when other is a
-    // trigger) or OnCollision* with the other side's collider, as the engine's physics would send.
+    // A contact between mover's collider and other's: both get OnTrigger* (when either collider is a
+    // trigger) or OnCollision*, with the other side's collider, as the engine's physics would send.
     public static void Contact( string phase, GameObject other, GameObject mover )
     {
       Collider theirs = other.GetComponent<Collider>(), mine = mover.GetComponent<Collider>();
-      bool trigger = theirs != null && theirs.isTrigger;
+      bool trigger = theirs.isTrigger || mine.isTrigger;
       string name = ( trigger ? "OnTrigger" : "OnCollision" ) + phase;
       Engine.SendMessage( other, name, trigger ? mine : (object)new Collision( mine ), true, SendMessageOptions.DontRequireReceiver );
-      foreach ( Transform t in new[] { mover.transform }.Concat( mover.transform.children.ToList() ) )
-        if ( t.gameObject.activeInHierarchy )
-          Engine.SendMessage( t.gameObject, name, trigger ? theirs : (object)new Collision( theirs ), true, SendMessageOptions.DontRequireReceiver );
+      Engine.SendMessage( mover, name, trigger ? theirs : (object)new Collision( theirs ), true, SendMessageOptions.DontRequireReceiver );
     }
   }
 }
