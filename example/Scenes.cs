@@ -236,6 +236,8 @@ public static class Scenes
     GameObject aim = Node( "aimHelper", env, 0, 1, 0 );
     Node( "aimTarget", aim, 0, 0, 6 );
     Node( "aimPosition", aim, 0, 4, -8 );
+    Node( "aimTargetHigh", aim, 0, 0, 6 );
+    Node( "aimPositionHigh", aim, 0, 12, -4 );
     Node( "rayDebug", env );
     GameObject plane = Node( "rayTarget", env );
     plane.layer = 11;
