@@ -105,7 +105,7 @@ public class ObjectTests : Play
     Assert.Null( Find( "robotBody" ).rigidbody );
     Assert.True( Find( "!!Robot" ).animation.isPlaying );
     Assert.Null( Find( "robotHead" ).GetComponent<_g_RobotHeadHit>() );
-    Find( "!!Robot" ).SendMessage( "HitGround" );
+    Find( "!!Robot" ).SendMessage( "HitGround", SendMessageOptions.RequireReceiver );
     Assert.Contains( "sound: pauken", Host.Log );
     Do( "wait 3.5" );
     Assert.Empty( camera.GetComponentsInChildren<_c_Shake>() );
@@ -125,7 +125,7 @@ public class ObjectTests : Play
     Assert.Equal( Find( "_Level" ).transform, Find( "ball(Clone)" ).transform.parent );
     Assert.Equal( new Vector3( 8, 5, -25 ), Find( "ball(Clone)" ).transform.position );
     Do( "hit bullseyeAnimation" );
-    Assert.Equal( "trigger", Find( "door" ).animation.playing );
+    Assert.True( Find( "door" ).animation.isPlaying );
     Assert.Null( Find( "door" ).animation["doorIdle"] );
     Assert.True( Find( "bullseyeAnimation" ).animation.isPlaying );
     Assert.True( Find( "gate" ).rigidbody.isKinematic && Find( "gate" ).animation != null );

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-  public enum RuntimePlatform { Android, IPhonePlayer, FlashPlayer, WindowsWebPlayer }
+  public enum RuntimePlatform { Android, FlashPlayer, WindowsWebPlayer }
   public enum SystemLanguage { English, French, Russian }
   public enum ScreenOrientation { Portrait }
   public enum KeyCode { Escape, Menu, LeftShift, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9 }

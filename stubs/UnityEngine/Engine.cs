@@ -237,7 +237,6 @@ namespace UnityEngine
       {
         case WaitForSeconds _: return Time.time >= c.until;
         case AsyncOperation op: return op.isDone;
-        case Coroutine other: return other.done;
         default: return frame > c.frame;
       }
     }

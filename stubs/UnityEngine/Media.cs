@@ -29,7 +29,7 @@ namespace UnityEngine
     public AnimationClip clip;
     public WrapMode wrapMode;
     public bool animatePhysics;
-    public string playing { get; private set; }
+    string playing;
     public bool isPlaying { get { return playing != null; } }
 
     public AnimationState this[string name] { get { return states.FirstOrDefault( s => s.name == name ); } }
@@ -59,8 +59,7 @@ namespace UnityEngine
   public class ParticleSystem : Component
   {
     public bool enableEmission = true;
-    public bool isPlaying { get; private set; }
-    public void Play() { isPlaying = true; }
+    public void Play() { }
   }
 
   public class Texture2D : Object { }

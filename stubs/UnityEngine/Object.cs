@@ -123,7 +123,6 @@ namespace UnityEngine
 
     public bool CompareTag( string tag ) { return this.tag == tag; }
 
-    public void SendMessage( string methodName ) { Engine.SendMessage( this, methodName, null, false, SendMessageOptions.RequireReceiver ); }
     public void SendMessage( string methodName, SendMessageOptions options ) { Engine.SendMessage( this, methodName, null, false, options ); }
     public void SendMessage( string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver )
     {
@@ -155,12 +154,10 @@ namespace UnityEngine
     public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
     public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
     public bool CompareTag( string tag ) { return go.CompareTag( tag ); }
-    public void SendMessage( string methodName, SendMessageOptions options ) { go.SendMessage( methodName, options ); }
     public void BroadcastMessage( string methodName, SendMessageOptions options ) { go.BroadcastMessage( methodName, options ); }
     public void BroadcastMessage( string methodName, object parameter ) { go.BroadcastMessage( methodName, parameter ); }
 
     public Renderer renderer { get { return go.renderer; } }
-    public Rigidbody rigidbody { get { return go.rigidbody; } }
     public Animation animation { get { return go.animation; } }
     public Collider collider { get { return go.collider; } }
 
