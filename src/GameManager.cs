@@ -143,6 +143,9 @@ using System.Collections.Generic;
 			//full gui jump to level
 			if(CurrentLevelTestMode == LevelTestModes.FullGuiJumpToLevel)
 			{
+				GUIRoot.Instance.ShowOnInit = false;
+				GUIRoot.Instance.Init();
+				GUIRoot.Instance.TriggerEvent("openLevel", Array.IndexOf(SettingsManager.Instance.LevelOrder, _levelName));
 			}
 		}
 

@@ -132,6 +132,14 @@ public class ResultTests : Play
     Assert.Equal( GameManager.States.Ingame, GameManager.Instance.CurrentState );
     Assert.Equal( "ingame", GUIRoot.Instance.state );
     Assert.Equal( "5", Text( "tries" ) );
+
+    Start( "--level", "Level5", "--mode", "FullGuiJumpToLevel" );
+    Do( "wait 6" );
+    Assert.Equal( 4, GameManager.CurrentLevel );
+    Assert.Equal( GameManager.States.Ingame, GameManager.Instance.CurrentState );
+    Assert.Equal( "ingame", GUIRoot.Instance.state );
+    Do( "click Button Pause", "click Button Select" );
+    Assert.Equal( "selection", GUIRoot.Instance.state );
   }
 
   [Fact]
