@@ -149,7 +149,6 @@ public static class Scenes
 
     GameObject pause = Node( "4_ingame_pause", root );
     Button<GUI_04_BtnContinue>( "Button Continue", pause );
-    Button<GUI_08_Continue>( "8_Button Continue", pause );
     Button<GUI_04_BtnHelp>( "Button Help", pause );
     Button<GUI_04_BtnReplay>( "Button Replay", pause );
     Button<GUI_04_BtnSelect>( "Button Select", pause );
@@ -187,6 +186,8 @@ public static class Scenes
     info.AddComponent<GUI_07_Infopanel>();
     for ( int i = 1; i <= 3; i++ ) Sprite( "panel_" + i, info, 0, 400 - 250 * i );
     Sprite( "arrow", Button<GUI_07_back>( "Info Back", info ) );
+
+    Button<GUI_08_Continue>( "8_Button Continue", Node( "8_touchBrake", root ) );
   }
 
   static void LevelSelect( GameObject panel, int first )

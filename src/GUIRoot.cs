@@ -59,6 +59,7 @@ public class GUIRoot : MonoBehaviour
 			guiStates["5_help"] = GameObject.Find("5_help");
 			guiStates["6_result"] = GameObject.Find("6_result");
 			guiStates["7_info"] = GameObject.Find("7_info");
+			guiStates["8_touchBrake"] = GameObject.Find("8_touchBrake");
 			
 			ResetGuiState();
 			
