@@ -235,7 +235,7 @@ public class _c_FollowCamera : MonoBehaviour {
 	/// </summary>
 	public void StartBossCam(){
 
-		lookThroughTarget = GameObject.Find("_targetcamGizmo").transform;
+		lookThroughTarget = GameObject.Find("_targetcamGizmo") ? GameObject.Find("_targetcamGizmo").transform : GameObject.Find("target").transform;
 
 		//set up camera mode
 		cameraMode		= Mode.ingameTarget;
@@ -334,7 +334,7 @@ public class _c_FollowCamera : MonoBehaviour {
 	/// </summary>
 	public void InGameTargetCam(){
 
-		lookThroughTarget = GameObject.Find("_targetcamGizmo").transform;
+		lookThroughTarget = GameObject.Find("_targetcamGizmo") ? GameObject.Find("_targetcamGizmo").transform : GameObject.Find("target").transform;
 
 		//set up camera mode
 		cameraMode 		= Mode.ingameTarget;
@@ -370,7 +370,7 @@ public class _c_FollowCamera : MonoBehaviour {
 
 		//maximum difference
 		maxSpeed = 0f;
-		lookThroughTarget = GameObject.Find("_targetcamGizmo").transform;
+		lookThroughTarget = GameObject.Find("_targetcamGizmo") ? GameObject.Find("_targetcamGizmo").transform : GameObject.Find("target").transform;
 
 		//set up camera mode
 		cameraMode 		= Mode.target;

@@ -80,8 +80,8 @@ public class _c_FollowCameraManualTurn : MonoBehaviour
 	{
 
 
-		cameraPositionProxyTransform.position = Vector3.Lerp(cameraPositionProxyTransform.position, playerTransform.position , Time.deltaTime * 10.0f);
-		cameraTargetProxyTransform.position = Vector3.Lerp(cameraTargetProxyTransform.position, targetTransform.position , Time.deltaTime * 8.0f);
+		cameraPositionProxyTransform.position = Vector3.Lerp(cameraPositionProxyTransform.position, playerTransform.position + camPosOffset, Time.deltaTime * 10.0f);
+		cameraTargetProxyTransform.position = Vector3.Lerp(cameraTargetProxyTransform.position, targetTransform.position + cameraTargetOffset, Time.deltaTime * 8.0f);
 
 		camTrans.position = cameraPositionProxyTransform.position;
 		camTrans.LookAt(cameraTargetProxyTransform.position);
@@ -157,11 +157,8 @@ public class _c_FollowCameraManualTurn : MonoBehaviour
 		changeCampos("golfTarget");
 
 		cam.fieldOfView = fov;
-		camPosOffset = new Vector3(0,0,0);
+		camPosOffset = new Vector3(0,10,-20);
 		cameraTargetOffset = new Vector3(0,0,0);
-		
-		targetTransform.localPosition = cameraTargetOffset;
-		playerTransform.localPosition = camPosOffset;
 	}
 
 
