@@ -277,10 +277,10 @@ using System.Collections.Generic;
 			url += "&display=popup";
 			url += "&name=" + WWW.EscapeURL (FeedLinkName);
 			url += "&redirect_uri=https://apps.facebook.com/coolcubes/";
-			url += "&caption=" + Texts["FeedLinkCaption"];
+			url += "&caption=" + WWW.EscapeURL (Texts["FeedLinkCaption"]);
 			url += "&picture=" + FeedPicture;
-			url += "&description=" + FeedLinkDescription;
-			string props = "&properties={";
+			url += "&description=" + WWW.EscapeURL (FeedLinkDescription);
+			string props = "{";
 			
 			int counter = 0;
 			foreach(KeyValuePair<string, string[]> entry in FeedProperties) {
@@ -294,7 +294,7 @@ using System.Collections.Generic;
 			}
 			
 			props += "}";
-			url += props;
+			url += "&properties=" + WWW.EscapeURL (props);
 
 			
 			return url;
