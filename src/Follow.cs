@@ -22,7 +22,7 @@ public class Follow : MonoBehaviour
 		}
 		else
 		{
-			transform.position += offset*followSpeed + targetOffset;
+			transform.position += (offset + targetOffset)*followSpeed;
 		}
 	}
 }

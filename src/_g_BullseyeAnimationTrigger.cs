@@ -31,6 +31,7 @@ public class _g_BullseyeAnimationTrigger : MonoBehaviour
 		{
 			Debug.Log("NO TARGET GAMEOBJECT FOUND---------------------");
 			Destroy(this);
+			return;
 		}
 		if(useDefaultAnimation)
 		{
@@ -72,9 +73,9 @@ public class _g_BullseyeAnimationTrigger : MonoBehaviour
 	public void OnCollisionEnter(Collision col)
 	{	
 		if(triggered && !multiTrigger)return;
-		triggered = true;
 		if(col.gameObject.CompareTag("Player") || col.gameObject.CompareTag("BonusCube"))
 		{
+			triggered = true;
 			if(deadtime != -1)return;
 			deadtime = 0f;
 			aniGameObject.animation.animatePhysics = true;

@@ -63,7 +63,7 @@ public class _g_BullseyeTrigger : MonoBehaviour
 	}
 	private void SpawnObject()
 	{
-		triggered = false;
+		if(multiTrigger)triggered = false;
 		spawnObject = Instantiate(objectToSpawn, spawnPosition.transform.position, spawnPosition.transform.rotation) as GameObject;
 		spawnObject.transform.parent = level.transform;
 	}

@@ -42,6 +42,7 @@ public class _g_DropWhenHit : MonoBehaviour {
 			
 			col.gameObject.rigidbody.velocity = Vector3.zero;
 			
+			Destroy(this);
 		}
 	}
 }

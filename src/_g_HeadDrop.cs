@@ -17,6 +17,7 @@ public class _g_HeadDrop : MonoBehaviour {
 		
 		if( hitCount >= 2 )
 		{
+			hasBeenHit = true;
 			_g_LevelController.Instance.BossFight(3f);
 			gameObject.animation.Play();
 		}

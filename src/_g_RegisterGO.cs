@@ -12,7 +12,7 @@ void Init() {
 		if(!LevelMain.Instance.MainObjects.ContainsKey(coll.GetInstanceID()))LevelMain.Instance.MainObjects.Add(coll.GetInstanceID(), gameObject); 
 		else {
 			gameObject.name+="ERROR";
-			LevelMain.Instance.MainObjects.Add(coll.GetInstanceID(), gameObject);
+			LevelMain.Instance.MainObjects[coll.GetInstanceID()] = gameObject;
 			}
 		}
 	

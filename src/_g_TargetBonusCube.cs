@@ -14,7 +14,7 @@ public class _g_TargetBonusCube : MonoBehaviour
 		if(args.collider.gameObject.transform.eulerAngles.x<50)
 		{
 			particleGO = CFX_SpawnSystem.GetNextObject(particleFX, true);
-			particleGO.transform.position = collider.gameObject.transform.position;
+			particleGO.transform.position = args.collider.gameObject.transform.position;
 		}
 
 		particleGO = CFX_SpawnSystem.GetNextObject(particleFXType, true);
