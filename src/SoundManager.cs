@@ -235,7 +235,7 @@ public class SoundManager : MonoBehaviour
         }
         else
         {
-          SetVolume( i, sfxVolume );
+          SetVolume( i, 1f );
         }
 
         return i;
@@ -256,7 +256,7 @@ public class SoundManager : MonoBehaviour
           sources[i].clip = c;
           sources[i].loop = loop;
           sources[i].Play();
-          SetVolume( i, sfxVolume );
+          SetVolume( i, _mute ? 0f : 1f );
           return i;
         }
       }
@@ -529,7 +529,7 @@ public class SoundManager : MonoBehaviour
       if ( v > 0 )
       {
         if( _mute ) v = 0f;
-        SetVolume( GetClip( titleName ), v * sfxVolume );
+        SetVolume( GetClip( titleName ), v );
       }
     }
   }
