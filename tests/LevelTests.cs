@@ -138,8 +138,12 @@ public class LevelTests : Play
     Do( "click Button Continue" );
     Assert.Equal( 1, Time.timeScale );
     Assert.Equal( GameManager.States.Ingame, GameManager.Instance.CurrentState );
-    Do( "click Button Pause", "click 8_Button Continue" );
+    GUIRoot.Instance.TriggerEvent( "touchBrake" );
+    Assert.Equal( new[] { "8_touchBrake" }, ActivePanels() );
+    Assert.Equal( GameManager.States.Paused, GameManager.Instance.CurrentState );
+    Do( "click 8_Button Continue" );
     Assert.Equal( "ingame", GUIRoot.Instance.state );
+    Assert.Equal( GameManager.States.Ingame, GameManager.Instance.CurrentState );
     LevelMain first = LevelMain.Instance;
     Do( "click Button Pause", "click Button Replay", "wait 2" );
     Assert.True( first == null && LevelMain.Instance != null );
@@ -168,6 +172,17 @@ public class LevelTests : Play
     Assert.Equal( 105, Find( "aimHelper" ).transform.eulerAngles.y, 1 );
     Do( "hold Button Cam Right", "wait 1", "release Button Cam Right" );
     Assert.Equal( 166, Find( "aimHelper" ).transform.eulerAngles.y, 0 );
+
+    Find( "_targetcamGizmo" ).SetActive( false );
+    Do( "hold Button TargetCam", "wait 0.2" );
+    Assert.Equal( new Vector3( 0, 5, -20 ), Camera.camPosOffset );
+    Do( "release Button TargetCam" );
+    Camera.StartTargetCam();
+    Host.Frames( 1 );
+    Assert.True( Vector3.Distance( Find( "target" ).transform.position + new Vector3( 0, 5, -30 ), Find( "_GameCamera" ).transform.position ) < 0.5f );
+    Camera.StartBossCam();
+    Host.Frames( 1 );
+    Assert.Equal( _c_FollowCamera.Mode.ingameTarget, Camera.cameraMode );
   }
 
   [Fact]

@@ -96,6 +96,9 @@ public class ObjectTests : Play
     Assert.True( Find( "armRoot_left" ).rigidbody.useGravity );
     Assert.Equal( Vector3.zero, Body.velocity );
     Assert.Equal( "low_hit", LastSound() );
+    Do( "wait 0.5", "hit arm_left" );
+    Assert.Single( camera.GetComponentsInChildren<_c_Shake>() );
+    Assert.False( Find( "Head" ).animation.isPlaying );
     Do( "hit arm_right" );
     Assert.True( Find( "Head" ).animation.isPlaying );
     Assert.Equal( _c_FollowCamera.Mode.ingameTarget, camera.GetComponent<_c_FollowCamera>().cameraMode );
@@ -120,7 +123,9 @@ public class ObjectTests : Play
     Assert.Equal( "sfx_player_hit_ceramics", LastSound() );
     Do( "stay table_01 by bumpSound" );
     Assert.Equal( "sfx_playermove1", LastSound() );
-    Do( "hit bullseye" );
+    Get<_g_BullseyeTrigger>( "bullseye" ).multiTrigger = false;
+    Do( "hit bullseye", "wait 0.5", "hit bullseye" );
+    Assert.Single( Host.Children( Find( "_Level" ) ), g => g.name == "ball(Clone)" );
     Assert.Equal( "game_collect_try", LastSound() );
     Assert.Equal( Find( "_Level" ).transform, Find( "ball(Clone)" ).transform.parent );
     Assert.Equal( new Vector3( 8, 5, -25 ), Find( "ball(Clone)" ).transform.position );
@@ -232,12 +237,22 @@ public class ObjectTests : Play
     Do( "wait 1" );
     Assert.Equal( 180 - 6, Find( "aimHelper" ).transform.eulerAngles.y, 0 );
     Host.Axis( "Horizontal", 0 );
+    GameObject golf = new GameObject( "golfTarget" );
+    golf.transform.position = new Vector3( 5, 0, -40 );
+    manual.TargetCam();
+    Do( "wait 2" );
+    Assert.Equal( new Vector3( 5, 0, -40 ), golf.transform.position );
+    Assert.True( Vector3.Distance( golf.transform.position + new Vector3( 0, 10, -20 ), go.transform.position ) < 0.1f );
     manual.enabled = false;
 
     _c_FollowCameraTurnTo turnTo = go.AddComponent<_c_FollowCameraTurnTo>();
     turnTo.Init();
     turnTo.flyCam = false;
     Do( "wait 1" );
-    Assert.True( Vector3.Distance( Find( "aimPosition" ).transform.position, go.transform.position ) < 0.1f );
+    Assert.True( Vector3.Distance( Find( "aimPosition" ).transform.position + new Vector3( 0, 11, -10 ), go.transform.position ) < 0.1f );
+    turnTo.TargetCam();
+    Do( "wait 2" );
+    Assert.Equal( new Vector3( 5, 0, -40 ), golf.transform.position );
+    Assert.True( Vector3.Distance( golf.transform.position + new Vector3( 0, 10, -20 ), go.transform.position ) < 0.1f );
   }
 }

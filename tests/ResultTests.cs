@@ -77,6 +77,13 @@ public class ResultTests : Play
     Assert.True( FB.IsLoggedIn );
     Assert.Contains( "I just scored 3000 points in Level 12 of Stage 1 .", Feed() );
     Assert.Contains( "https://apps.facebook.com/coolcubes/", Feed() );
+    FacebookManager.Instance.CallFBShare();
+    string link = Host.Log.Last( l => l.StartsWith( "url: " ) ).Substring( 5 );
+    Assert.DoesNotMatch( "[ \"{}]", link );
+    var query = System.Web.HttpUtility.ParseQueryString( new System.Uri( link ).Query );
+    Assert.Equal( "Do you think you can beat me?", query["caption"] );
+    Assert.Equal( "I just scored 3000 points in Level 12 of Stage 1 .", query["description"] );
+    Assert.StartsWith( "{\"Download for iOS\":{\"text\":\"App Store\"", query["properties"] );
 
     Win( "--language", "Russian" );
     Do( "wait 5" );
