@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J7-J9, J11, J12, J14, J15, J19: playing a level; and the rules they rest on.
+// Playing a level; and the rules they rest on.
 public class LevelTests : Play
 {
   // Number key 1 opens level index 11 (Level12, 5 tries); after the target cam and trackback the cube is ready.

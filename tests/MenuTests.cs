@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J2-J6: menus, info panel, level select progress, reset, sound; and the rules they rest on.
+// Menus, info panel, level select progress, reset, sound; and the rules they rest on.
 public class MenuTests : Play
 {
   static string Prefs( string stars, string scores )

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J10: level objects react to the cube, grouped by kind; J21: scenery scripts with rules; J22: spare cameras.
+// Level objects react to the cube, grouped by kind; scenery scripts with rules; spare cameras.
 public class ObjectTests : Play
 {
   static _g_PlayerController Player { get { return Get<_g_PlayerController>( "__player" ); } }

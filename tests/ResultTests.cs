@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J13, J16-J18, J20: result screen, saved progress, sharing, store and page buttons, a level on its own.
+// Result screen, saved progress, sharing, store and page buttons, a level on its own.
 public class ResultTests : Play
 {
   static string Text( string name ) { return Get<UILabel>( name ).text; }
