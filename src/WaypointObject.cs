@@ -133,55 +133,53 @@ public class WaypointObject : MonoBehaviour
 		this.packetSpeed = speed;
 		this.packetIndex = idx;
 		// Distance along the path where this object starts.
-		float num;
+		float startDistance;
 		if (this.spawner.startFromSameSpot)
 		{
 			// In same-spot mode every object starts at the same distance, a fraction of roughly
 			// the total path length.
-			num = this.spawner.SameSpotOffset * ((float)this.spawner.numPackagesOneWay * this.distanceBetweenPackets);
+			startDistance = this.spawner.SameSpotOffset * (this.spawner.numPackagesOneWay * this.distanceBetweenPackets);
 		}
 		else if (this.evenlySpaced)
 		{
-			num = (float)idx * this.distanceBetweenPackets;
+			startDistance = idx * this.distanceBetweenPackets;
 		}
 		else
 		{
-			num = (float)idx * this.distanceBetweenPackets;
+			startDistance = idx * this.distanceBetweenPackets;
 			// The random extra stays under 85% of the gap, so an object cannot pass the next
 			// object's base slot.
-			float num2 = UnityEngine.Random.Range(0f, this.distanceBetweenPackets) * 0.85f;
-			num += num2;
+			startDistance += UnityEngine.Random.Range(0f, this.distanceBetweenPackets) * 0.85f;
 		}
 		this.turnSpeed = this.spawner.interpolateFactor;
 		// Finds the last waypoint at or before the start distance. With cumulative distances [0,
-		// 10, 25] and a start distance of 12, num3 ends at 1 and the object is placed 2 units past
+		// 10, 25] and a start distance of 12, startWP ends at 1 and the object is placed 2 units past
 		// waypoint 1, heading toward waypoint 2.
-		int num3 = 0;
+		int startWP = 0;
 		for (int i = 0; i < this.wayPoints.Length; i++)
 		{
-			if (num == 0f)
+			if (startDistance == 0f)
 			{
-				num3 = 0;
+				startWP = 0;
 				break;
 			}
-			if (num < this.distanceList[i])
+			if (startDistance < this.distanceList[i])
 			{
 				break;
 			}
-			num3 = i;
+			startWP = i;
 		}
-		this.currentWP = num3 + 1;
+		this.currentWP = startWP + 1;
 		if (this.spawner.randomOrder)
 		{
 			this.currentWP = UnityEngine.Random.Range(0, this.wayPoints.Length);
 		}
-		this.lastWP = num3;
-		this.WPTargetPos = this.wayPoints[num3 + 1].transform.position;
-		this.direction = this.wayPoints[this.currentWP].transform.position - this.wayPoints[num3].transform.position;
+		this.lastWP = startWP;
+		this.WPTargetPos = this.wayPoints[startWP + 1].transform.position;
+		this.direction = this.wayPoints[this.currentWP].transform.position - this.wayPoints[startWP].transform.position;
 		this.direction.Normalize();
-		float num4 = num - this.distanceList[num3];
-		Vector3 position = this.wayPoints[num3].transform.position + this.direction * num4;
-		this.gameObjectTransform.position = position;
+		float distancePastWP = startDistance - this.distanceList[startWP];
+		this.gameObjectTransform.position = this.wayPoints[startWP].transform.position + this.direction * distancePastWP;
 		this.SetHelperToWayPoint();
 		if (this.turnToPath)
 		{

@@ -73,10 +73,10 @@ public class WaypointPackageSpawner : MonoBehaviour
 		// previous waypoint and turns 180 degrees, so it faces onward along the path's final
 		// direction.
 		this.distanceList.Add(0f);
-		int num = this.wayPoints.Length;
-		for (int i = 0; i < num; i++)
+		int count = this.wayPoints.Length;
+		for (int i = 0; i < count; i++)
 		{
-			if (i == num - 1)
+			if (i == count - 1)
 			{
 				this.wayPoints[i].transform.LookAt(this.wayPoints[i - 1].transform, new Vector3(0f, 1f, 0f));
 				this.wayPoints[i].transform.Rotate(0f, 180f, 0f, Space.Self);
@@ -84,20 +84,19 @@ public class WaypointPackageSpawner : MonoBehaviour
 			else
 			{
 				this.wayPoints[i].transform.LookAt(this.wayPoints[i + 1].transform, new Vector3(0f, 1f, 0f));
-				float magnitude = (this.wayPoints[i].transform.position - this.wayPoints[i + 1].transform.position).magnitude;
-				this.distanceBetweenTargets += magnitude;
+				this.distanceBetweenTargets += (this.wayPoints[i].transform.position - this.wayPoints[i + 1].transform.position).magnitude;
 				this.distanceList.Add(this.distanceBetweenTargets);
 			}
 		}
 		// For example, a 100-unit path with 10 objects gives a gap of 10 units.
-		this.distanceBetweenPackets = this.distanceBetweenTargets / (float)this.numPackagesOneWay;
+		this.distanceBetweenPackets = this.distanceBetweenTargets / this.numPackagesOneWay;
 		for (int j = 0; j < this.numPackagesOneWay; j++)
 		{
 			GameObject packageModel = this.packageModels[UnityEngine.Random.Range(0, this.packageModels.Length)];
-			GameObject gameObject = UnityEngine.Object.Instantiate(packageModel) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.AddComponent("WaypointObject");
-			WaypointObject waypointObject = gameObject.GetComponent<WaypointObject>();
+			GameObject package = Instantiate(packageModel) as GameObject;
+			package.transform.parent = base.transform;
+			package.AddComponent("WaypointObject");
+			WaypointObject waypointObject = package.GetComponent<WaypointObject>();
 			waypointObject.InitBirds(j, this.wayPoints, this.distanceList, this.distanceBetweenPackets, this.packetSpeed, this.evenlySpaced, this.turnToPath, this.randomRangeMin, this.randomRangeMax, this);
 			this.objectList.Add(waypointObject);
 		}
