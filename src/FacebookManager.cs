@@ -225,11 +225,7 @@ using System.Collections.Generic;
 		
 		private string GetFeedLinkDescription() {
 			
-			string temp = string.Empty;
-			
-			temp += GetScoreString(Texts["Score"]);
-			
-			return temp;
+			return GetScoreString(Texts["Score"]);
 		}
 		
 		private string GetScoreString(string t_string) {
@@ -259,10 +255,7 @@ using System.Collections.Generic;
 		
 		public void CallFBShare() {
 			
-			string url = string.Empty;
-			url = BuildFBLink();
-			
-			Application.OpenURL(url);
+			Application.OpenURL(BuildFBLink());
 		}
 		
 		private string BuildFBLink() {
@@ -302,10 +295,7 @@ using System.Collections.Generic;
 		
 		public void CallVKShare() {
 			
-			string url = string.Empty;
-			url = BuildVKLink();
-			
-			Application.OpenURL(url);
+			Application.OpenURL(BuildVKLink());
 		}
 		
 		private string BuildVKLink() {
@@ -329,12 +319,12 @@ using System.Collections.Generic;
         private void Callback(FBResult result)
         {
 			FbDebug.Log("#### login result type: " + result.GetType().ToString() + " Error: " + result.Error);
-			if (result.Text.ToString().Contains("cancelled")) {
+			if (result.Text.Contains("cancelled")) {
 				
 				status = "Feed Cancelled";
 			}
 			
-			if (result.Text.ToString().Contains("is_logged_in") && result.Text.ToString().Contains("false") && status == "Login called before feed") {
+			if (result.Text.Contains("is_logged_in") && result.Text.Contains("false") && status == "Login called before feed") {
 				status = "FB.Init() called with " + FB.AppId;
 			}
 

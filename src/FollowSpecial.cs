@@ -57,6 +57,6 @@ public class FollowSpecial : MonoBehaviour
 			mid += li[i];	
 		}
 		
-		return (mid/(float)li.Count);
+		return (mid/li.Count);
 	}
 }

@@ -32,10 +32,7 @@ public class GUI_05_HelpController : MonoBehaviour {
 	void UpdateGUI()
 	{
 		if(!initialized) Start();
-		int second;
-		
-		second = GUIRoot.Instance.nextLevel;
-		switch (second)
+		switch (GUIRoot.Instance.nextLevel)
 		{
 			case 0: { ShowHelp_1(); break;}
 			default: { break; }

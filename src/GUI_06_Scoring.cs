@@ -108,7 +108,7 @@ public class GUI_06_Scoring : MonoBehaviour
 		bool isFbButtonActive = true;
 		if(Application.isWebPlayer)
 		{
-			if(!Application.absoluteURL.ToString().Contains("games.example")) 
+			if(!Application.absoluteURL.Contains("games.example")) 
 				isFbButtonActive = false;
 		}
 		

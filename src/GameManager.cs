@@ -256,8 +256,8 @@ using System.Collections.Generic;
 				break;
 			case Events.BackgroundLevelLoaded:	
 				//find level environment and connect it to scene, scene has to be loaded first!
-				GameObject gameObject = GameObject.Find ("_LevelEnvironment");
-				gameObject.transform.parent = _levelMain.transform;
+				GameObject levelEnvironment = GameObject.Find ("_LevelEnvironment");
+				levelEnvironment.transform.parent = _levelMain.transform;
 				
 				//call init
 				_levelMain.LevelInit();

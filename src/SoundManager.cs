@@ -85,9 +85,9 @@ public class SoundManager : MonoBehaviour
     _meltClip = GetClip( "sfx_player_melting2" );
 
 
-    int maX = 15;
-    sources = new AudioSource[maX];
-    musicSourceChan = maX;
+    int sourceCount = 15;
+    sources = new AudioSource[sourceCount];
+    musicSourceChan = sourceCount;
 
     for ( int i = 0; i < sources.Length; i++ )
     {
@@ -110,7 +110,6 @@ public class SoundManager : MonoBehaviour
     }
 
     /* musicSource.audio setup */
-    musicSource = new AudioSource();
     musicSource = gameObject.AddComponent( typeof( AudioSource ) ) as AudioSource;
 
     //   do the same for musicSource.audio
