@@ -29,7 +29,7 @@ public class GUI_02_BtnLevel : GUI_Btn
 			_levelStatus = GameProgress.Instance.LevelStatus[_level];
 		}
 		
-		Vector3 scaleTo = new Vector3(1, 1, 1);
+		Vector3 scaleTo = Vector3.one;
 		
 		if(_levelStatus == -1){
 			_btnIcon.spriteName = "2_select_lock";

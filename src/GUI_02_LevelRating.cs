@@ -34,13 +34,13 @@ public class GUI_02_LevelRating : MonoBehaviour {
 		_starRating = GameProgress.Instance.LevelStatus[_level];
 		switch(_starRating){
 		case -1:
-			_stars_bg.gameObject.transform.localScale = new Vector3(0, 0, 0);
-			_stars.gameObject.transform.localScale = new Vector3(0, 0, 0);
+			_stars_bg.gameObject.transform.localScale = Vector3.zero;
+			_stars.gameObject.transform.localScale = Vector3.zero;
 			break;
 		case 0:
 			if( GameProgress.Instance.LevelScores[_level] == 0 ) {
-				_stars_bg.gameObject.transform.localScale = new Vector3(0, 0, 0);
-				_stars.gameObject.transform.localScale = new Vector3(0, 0, 0);
+				_stars_bg.gameObject.transform.localScale = Vector3.zero;
+				_stars.gameObject.transform.localScale = Vector3.zero;
 			} else {
 				_stars_bg.gameObject.transform.localScale = resetStarsBg;
 			}

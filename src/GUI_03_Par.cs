@@ -51,7 +51,7 @@ public class GUI_03_Par : MonoBehaviour {
 	}
 	
 	public void WarningState(bool isWarning = false) {
-		triesCube.transform.localPosition = new Vector3(0,0,0);
+		triesCube.transform.localPosition = Vector3.zero;
 		if(isWarning) {
 			triesCube.spriteName = "3_ingame_par_warning";
 			triesCube.transform.localScale = new Vector3(108,74,1);
@@ -63,7 +63,7 @@ public class GUI_03_Par : MonoBehaviour {
 			GameObject.Find("InGameParContainer").animation.Stop();
 			gameObject.transform.localPosition = reset;
 			triesCube.transform.localScale = new Vector3(88,74,1);
-			triesLabel.color = new Color(1, 1, 1);
+			triesLabel.color = Color.white;
 			triesCube.spriteName = "3_ingame_par";
 			warning = false;
 		}
@@ -75,7 +75,7 @@ public class GUI_03_Par : MonoBehaviour {
 	
 	public void FailAnimation() {
 		gameObject.transform.localPosition = new Vector3(Screen.width / 2f, Screen.height * - 0.5f, 5);
-		myAnchor.relativeOffset = new Vector2(0,0);
+		myAnchor.relativeOffset = Vector2.zero;
 		GameObject.Find("InGameParContainer").animation.Play("outOfTries");
 	}
 	

@@ -72,7 +72,7 @@ public class WaypointObject : MonoBehaviour
 
 	private Vector3 lookPos;
 
-	private Vector3 myUp = new Vector3(0f, 1f, 0f);
+	private Vector3 myUp = Vector3.up;
 
 	private void Awake()
 	{
@@ -183,7 +183,7 @@ public class WaypointObject : MonoBehaviour
 		this.SetHelperToWayPoint();
 		if (this.turnToPath)
 		{
-			this.gameObjectTransform.LookAt(this.WPTargetPos, new Vector3(0f, 1f, 0f));
+			this.gameObjectTransform.LookAt(this.WPTargetPos, Vector3.up);
 		}
 		// Direction is worked out again toward the target that SetHelperToWayPoint chose, which
 		// may include an offset.
@@ -256,7 +256,7 @@ public class WaypointObject : MonoBehaviour
 			if (this.spawner.interpolateModelTurn && this.turnToPath)
 			{
 				this.turnHelperTrans.position = this.gameObjectTransform.position;
-				this.turnHelperTrans.LookAt(this.WPTargetPos, new Vector3(0f, 1f, 0f));
+				this.turnHelperTrans.LookAt(this.WPTargetPos, Vector3.up);
 				this.angl = Vector3.Angle(this.turnHelperTrans.forward, this.gameObjectTransform.forward);
 				// Each Euler difference is wrapped into -180..180 so the turn goes the short way.
 				// For example, 350 - 10 = 340 becomes -20.
@@ -291,7 +291,7 @@ public class WaypointObject : MonoBehaviour
 				// Looking at a point ahead with a world-up vector clears any roll that Rotate
 				// added.
 				this.lookPos = this.gameObjectTransform.position + this.gameObjectTransform.forward * 200f;
-				this.gameObjectTransform.LookAt(this.lookPos, new Vector3(0f, 1f, 0f));
+				this.gameObjectTransform.LookAt(this.lookPos, Vector3.up);
 				if (this.spawner.useModelForwardForDirection)
 				{
 					this.direction = this.gameObjectTransform.forward;
@@ -335,7 +335,7 @@ public class WaypointObject : MonoBehaviour
 					}
 					if (this.turnToPath && !this.spawner.interpolateModelTurn)
 					{
-						this.gameObjectTransform.LookAt(this.WPTargetPos, new Vector3(0f, 1f, 0f));
+						this.gameObjectTransform.LookAt(this.WPTargetPos, Vector3.up);
 					}
 					if (this.doWait)
 					{
@@ -374,7 +374,7 @@ public class WaypointObject : MonoBehaviour
 				}
 				if (this.turnToPath && !this.spawner.interpolateModelTurn)
 				{
-					this.gameObjectTransform.LookAt(this.WPTargetPos, new Vector3(0f, 1f, 0f));
+					this.gameObjectTransform.LookAt(this.WPTargetPos, Vector3.up);
 				}
 			}
 		}

@@ -78,12 +78,12 @@ public class WaypointPackageSpawner : MonoBehaviour
 		{
 			if (i == count - 1)
 			{
-				this.wayPoints[i].transform.LookAt(this.wayPoints[i - 1].transform, new Vector3(0f, 1f, 0f));
+				this.wayPoints[i].transform.LookAt(this.wayPoints[i - 1].transform, Vector3.up);
 				this.wayPoints[i].transform.Rotate(0f, 180f, 0f, Space.Self);
 			}
 			else
 			{
-				this.wayPoints[i].transform.LookAt(this.wayPoints[i + 1].transform, new Vector3(0f, 1f, 0f));
+				this.wayPoints[i].transform.LookAt(this.wayPoints[i + 1].transform, Vector3.up);
 				this.distanceBetweenTargets += (this.wayPoints[i].transform.position - this.wayPoints[i + 1].transform.position).magnitude;
 				this.distanceList.Add(this.distanceBetweenTargets);
 			}

@@ -14,14 +14,14 @@ public class _c_FollowCamera : MonoBehaviour {
 	public bool flyCam						= true;
 
 	//camera offset
-	public Vector3 camPosOffset 			= new Vector3( 0, 0, 0 );
+	public Vector3 camPosOffset 			= Vector3.zero;
 
 	//what to look at
-	public Vector3 cameraTargetOffset 		= new Vector3( 0, 0, 0 );
+	public Vector3 cameraTargetOffset 		= Vector3.zero;
 
 	//where to jump and look at a target
-	public Vector3 startCamPosOffset 		= new Vector3( 0.0f, 0.0f, 0.0f );
-	public Vector3 startTargetOffset 		= new Vector3( 0.0f, 0.0f, 0.0f );
+	public Vector3 startCamPosOffset 		= Vector3.zero;
+	public Vector3 startTargetOffset 		= Vector3.zero;
 
 	//where to stalk from and look at
 	public float followSpeedCamera 			= 10f;
@@ -248,13 +248,13 @@ public class _c_FollowCamera : MonoBehaviour {
 			changeTarget( 	"target" 					);
 			changeCampos( 	"target" 					);
 			camPosOffset 			= new Vector3( 0, 5, -20 );
-			cameraTargetOffset 		= new Vector3( 0, 0, 0 );
+			cameraTargetOffset 		= Vector3.zero;
 			startCamPosOffset		= new Vector3( 0, 0, -10 );
 			startTargetOffset		= Vector3.zero;
 		} else {
 			changeTarget( "_targetcamGizmo" );
 			changeCampos( "_targetcamGizmo" );
-			camPosOffset 		= new Vector3( 0, 0, 0 );
+			camPosOffset 		= Vector3.zero;
 			// Looks 5 units ahead along the gizmo's forward direction.
 			cameraTargetOffset 	= lookThroughTarget.forward*5;
 		}
@@ -282,8 +282,8 @@ public class _c_FollowCamera : MonoBehaviour {
 		followSpeedCamera	= 4f;
 		followSpeedTarget	= 4f;
 
-		camPosOffset 			= new Vector3( 0, 0, 0 );
-		cameraTargetOffset 		= new Vector3( 0, 0, 0 );
+		camPosOffset 			= Vector3.zero;
+		cameraTargetOffset 		= Vector3.zero;
 	}
 
 	/// <summary>
@@ -304,8 +304,8 @@ public class _c_FollowCamera : MonoBehaviour {
 		followSpeedCamera	= 3f;
 		followSpeedTarget	= 3f;
 		
-		camPosOffset 			= new Vector3( 0, 0, 0 );
-		cameraTargetOffset 		= new Vector3( 0, 0, 0 );
+		camPosOffset 			= Vector3.zero;
+		cameraTargetOffset 		= Vector3.zero;
 	}
 
 	/// <summary>
@@ -323,8 +323,8 @@ public class _c_FollowCamera : MonoBehaviour {
 		followSpeedCamera	= 2f;
 		followSpeedTarget	= 2f;
 		
-		camPosOffset 			= new Vector3( 0, 0, 0 );
-		cameraTargetOffset 		= new Vector3( 0, 0, 0 );
+		camPosOffset 			= Vector3.zero;
+		cameraTargetOffset 		= Vector3.zero;
 	}
 
 	/// <summary>
@@ -347,13 +347,13 @@ public class _c_FollowCamera : MonoBehaviour {
 			changeTarget( 	"target" 					);
 			changeCampos( 	"target" 					);
 			camPosOffset 			= new Vector3( 0, 5, -20 );
-			cameraTargetOffset 		= new Vector3( 0, 0, 0 );
+			cameraTargetOffset 		= Vector3.zero;
 			startCamPosOffset		= new Vector3( 0, 0, -10 );
 			startTargetOffset		= Vector3.zero;
 		} else {
 			changeTarget( "_targetcamGizmo" );
 			changeCampos( "_targetcamGizmo" );
-			camPosOffset 		= new Vector3( 0, 0, 0 );
+			camPosOffset 		= Vector3.zero;
 			cameraTargetOffset 	= lookThroughTarget.forward*5;
 		}
 
@@ -382,13 +382,13 @@ public class _c_FollowCamera : MonoBehaviour {
 			changeTarget( 	"target" 					);
 			changeCampos( 	"target" 					);
 			camPosOffset 			= new Vector3( 0, 5, -20 );
-			cameraTargetOffset 		= new Vector3( 0, 0, 0 );
+			cameraTargetOffset 		= Vector3.zero;
 			startCamPosOffset		= new Vector3( 0, 0, -10 );
 			startTargetOffset		= Vector3.zero;
 		} else {
 			changeTarget( "_targetcamGizmo" );
 			changeCampos( "_targetcamGizmo" );
-			camPosOffset 		= new Vector3( 0, 0, 0 );
+			camPosOffset 		= Vector3.zero;
 			cameraTargetOffset 	= lookThroughTarget.forward*5;
 
 			startCamPosOffset 	= -lookThroughTarget.forward*5;

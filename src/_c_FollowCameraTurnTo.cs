@@ -13,12 +13,12 @@ public class _c_FollowCameraTurnTo : MonoBehaviour
 	public bool flyCam = true;
 	public float orthoSize = 10.5f;
 	private Transform camTrans;
-	public Vector3 camPosOffset = new Vector3(0,0,0);
-	public Vector3 cameraTargetOffset = new Vector3(0,0,0);
+	public Vector3 camPosOffset = Vector3.zero;
+	public Vector3 cameraTargetOffset = Vector3.zero;
 	private Vector3 camPosOffsetStore;
 	private Vector3 cameraTargetOffsetStore;
-	private Vector3 camDiff = new Vector3(0,0,0);
-	private Vector3 targetDiff = new Vector3(0,0,0);
+	private Vector3 camDiff = Vector3.zero;
+	private Vector3 targetDiff = Vector3.zero;
 	public float followSpeedCamera = 0.3f;
 	public float followSpeedTarget = 0.3f;
 	private float lookSpeed = 1.0f;
@@ -152,7 +152,7 @@ public class _c_FollowCameraTurnTo : MonoBehaviour
 
 		cam.fieldOfView = fov;
 		camPosOffset = new Vector3(0,10,-20);
-		cameraTargetOffset = new Vector3(0,0,0);
+		cameraTargetOffset = Vector3.zero;
 	}
 
 

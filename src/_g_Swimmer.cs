@@ -7,7 +7,7 @@ public class _g_Swimmer : MonoBehaviour
 
 	public void Init() 
 	{
-		upForce = new Vector3( 0, 1, 0);
+		upForce = Vector3.up;
 	}
 
 	void OnTriggerStay(Collider collider)
